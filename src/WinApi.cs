@@ -1,0 +1,16 @@
+using System.Runtime.InteropServices;
+using System.Text;
+
+namespace TALLEVIO
+{
+    public static class WinApi
+    {
+        /// <summary>Product code of the product that holds the component; 0 when found.</summary>
+        [DllImport("msi.dll", CharSet = CharSet.Unicode)]
+        public static extern int MsiGetProductCode(string component, StringBuilder productCode);
+
+        /// <summary>Install folder of the component; returns its install state (3: local).</summary>
+        [DllImport("msi.dll", CharSet = CharSet.Unicode)]
+        public static extern int MsiGetComponentPath(string product, string component, StringBuilder path, ref uint size);
+    }
+}
