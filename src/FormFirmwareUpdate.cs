@@ -318,7 +318,7 @@ namespace TALLEVIO
         var folder = Path.GetTempPath() + Path.GetFileNameWithoutExtension(Path.GetRandomFileName());
         Directory.CreateDirectory(folder);
 
-        filePath = folder + @"\" + fileName;
+        filePath = Path.Combine(folder, fileName);
         using (var fs = System.IO.File.Create(filePath))
         { fs.Write(file, 0, file.Length); }
         Function.Unzip(filePath, folder);
@@ -333,7 +333,7 @@ namespace TALLEVIO
           var dirsOfZip = Directory.GetDirectories(folder);
           var newFolder = Path.GetTempPath() + Path.GetFileNameWithoutExtension(Path.GetRandomFileName());
           Directory.Move(dirsOfZip[0], newFolder);
-          var newFilePath = newFolder + "\\" + fileName;
+          var newFilePath = Path.Combine(newFolder, fileName);
           File.Move(filePath, newFilePath);
           Directory.Delete(folder, true);
           return newFilePath;

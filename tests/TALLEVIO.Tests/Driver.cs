@@ -10,7 +10,7 @@ namespace TALLEVIO.Tests
     /// Test helper: started as "mono Uty/TALLEVIO.Tests.exe [step ...]" beside TALLEVIO.exe, it runs
     /// TALLEVIO's own entry point and works its windows as a user would. A step is
     /// "FormType|text to wait for|action"; actions: click=control, button=text, toggle=checkbox,
-    /// select=list index, close. The state of each window acted on is printed before the action.
+    /// select=list index, close. Before each action every open window is printed.
     /// Started without arguments, as Restarter starts it, it closes the main window once shown.
     /// </summary>
     public static class Driver
@@ -37,7 +37,7 @@ namespace TALLEVIO.Tests
                 if (form.GetType().Name != step[0] || !state.Contains(step[1]))
                     return;
                 steps.Dequeue();
-                Console.WriteLine(state);
+                Console.WriteLine(string.Join("\n", Application.OpenForms.Cast<Form>().Select(Describe)));
                 form.BeginInvoke(new Action(() => Act(form, step[2])));
             };
             timer.Start();
