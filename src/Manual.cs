@@ -133,7 +133,7 @@ namespace TALLEVIO
             }
             string exeFolder = Path.GetDirectoryName(Application.ExecutablePath);
             // Source manuals are taken from the folder one level above the executable's folder.
-            string sourceTop = exeFolder.Substring(0, exeFolder.LastIndexOf("\\"));
+            string sourceTop = Directory.GetParent(exeFolder).FullName;
             string destSplicer = Settings.Item.folderTop + "\\" + folderNameInstruction + "\\" + folderNameInstructionSplicer;
             CopyFiles(sourceTop + "\\" + folderNameInstruction + "\\" + folderNameInstructionSplicer, destSplicer, manualExtension);
             string destDCInst = Settings.Item.folderTop + "\\" + folderNameInstruction + "\\" + folderNameInstructionDCInst;

@@ -29,6 +29,7 @@ static class Restarter
                 File.Copy(file, target, true);
             }
         }
-        Process.Start(new ProcessStartInfo(args[1]) { UseShellExecute = false });
+        // The program passes Windows paths; mono takes the program's folder from a path of this system.
+        Process.Start(new ProcessStartInfo(args[1].Replace('\\', Path.DirectorySeparatorChar)) { UseShellExecute = false });
     }
 }

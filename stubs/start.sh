@@ -1,23 +1,34 @@
 #!/usr/bin/env bash
-# Starts TALLEVIO on this machine as on a PC: starts the update server stand-in on a free port,
-# lays out a fresh run folder as an installed copy (Properties.txt from stubs/Properties.txt with
-# rootUrl pointing at that server, the kit's sample manuals, the built program in Uty, the
-# stand-ins) and starts it with mono. The run folder stands for the PC: its registry, home and temp
-# folder. The server is left running for the copy that Restarter starts again after an update.
-# Usage: bash stubs/start.sh [ENG|JPN|CHN]
+# Starts TALLEVIO on this machine as on a PC, from the kit:
+#   bash stubs/start.sh [ENG|JPN|CHN]   installs from a fresh copy of the kit and starts the installed copy
+#   bash stubs/start.sh again RUN       starts the installed copy of run folder RUN again
+# A run folder under /tmp stands for the PC: its system drive, registry, home and temporary folder.
+# The kit (stubs/kit) gets the built program and the stand-ins in its HelpPC folder and rootUrl
+# pointing at the update server stand-in, started on a free port of 127.0.0.1 and left running for
+# the copies that Restarter starts.
 set -e
 repo=$(cd "$(dirname "$0")/.." && pwd)
-run=$(mktemp -d /tmp/tallevioXXXXXX)
-dotnet build "$repo/src" -nologo -v q -o "$run/Uty"
-bash "$repo/stubs/build.sh" "$run/Uty"
-mv "$run/Uty/Restarter.exe" "$run/"
-port=$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
-python3 "$repo/stubs/server.py" "$port" > "$run/server.log" 2>&1 &
-echo "update server stand-in: http://127.0.0.1:$port/_dataservice (pid $!)"
-cp -r "$repo/stubs/kit/Instructions" "$run/"
-sed -e "s#@TOP@#$run#" -e "s#@LANGUAGE@#${1:-ENG}#" -e "s#@ROOTURL@#http://127.0.0.1:$port/_dataservice#" \
-  "$repo/stubs/Properties.txt" > "$run/Properties.txt"
-mkdir -p "$run/registry" "$run/tmp" "$run/home/Desktop"
+if [ "$1" = again ]; then
+  run=$(cd "$2" && pwd)
+else
+  run=$(mktemp -d /tmp/tallevioXXXXXX)
+  mkdir -p "$run/registry" "$run/tmp" "$run/home/Desktop"
+  cp -r "$repo/stubs/kit" "$run/kit"
+  dotnet build "$repo/src" -nologo -v q -o "$run/kit/HelpPC"
+  bash "$repo/stubs/build.sh" "$run/kit/HelpPC"
+  python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])' > "$run/server.port"
+  sed -i -e "1s/,ENG,/,${1:-ENG},/" -e "s#@ROOTURL@#http://127.0.0.1:$(cat "$run/server.port")/_dataservice#" "$run/kit/DAT_TS45.ver"
+fi
+port=$(cat "$run/server.port")
+if ! python3 -c "import socket; socket.create_connection(('127.0.0.1', $port))" 2>/dev/null; then
+  python3 "$repo/stubs/server.py" "$port" >> "$run/server.log" 2>&1 &
+  echo "update server stand-in: http://127.0.0.1:$port/_dataservice (pid $!)"
+  sleep 1
+fi
 export MONO_IOMAP=all MONO_REGISTRY_PATH=$run/registry TMPDIR=$run/tmp SystemDrive=$run HOME=$run/home
 echo "run folder: $run"
-cd "$run/Uty" && mono TALLEVIO.exe
+if [ "$1" = again ]; then
+  cd "$run/Selnodor/Utility/Uty" && mono TALLEVIO.exe
+else
+  cd "$run/kit/HelpPC" && mono TALLEVIO.exe initialcopy
+fi
