@@ -3,23 +3,35 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 
 namespace TALLEVIO.Tests
 {
-    /// <summary>Test helper: the update server stand-in (stubs/server.py) on a free port of 127.0.0.1.</summary>
+    /// <summary>
+    /// Test helper: the update server stand-in (stubs/server.py) on a free port of 127.0.0.1, serving
+    /// stubs/server or the folder given; Log holds the requests it answered.
+    /// </summary>
     public sealed class UpdateServer : IDisposable
     {
         private readonly Process process;
+        private readonly StringBuilder log = new StringBuilder();
         public readonly string RootUrl;
 
-        public UpdateServer()
+        public UpdateServer() : this(Path.Combine(RunFolder.Stubs, "server"))
+        {
+        }
+
+        internal UpdateServer(string folder)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(RunFolder.Stubs, "server.py") + "\" " + port) { UseShellExecute = false });
+            string arguments = "\"" + Path.Combine(RunFolder.Stubs, "server.py") + "\" " + port + " \"" + folder + "\"";
+            process = Process.Start(new ProcessStartInfo("python3", arguments) { UseShellExecute = false, RedirectStandardError = true });
+            process.ErrorDataReceived += (sender, e) => { lock (log) log.AppendLine(e.Data); };
+            process.BeginErrorReadLine();
             RootUrl = "http://127.0.0.1:" + port + "/_dataservice";
             for (int i = 0; i < 100; i++)
             {
@@ -33,6 +45,11 @@ namespace TALLEVIO.Tests
                     Thread.Sleep(100);
                 }
             }
+        }
+
+        public string Log
+        {
+            get { lock (log) return log.ToString(); }
         }
 
         public void Dispose()
