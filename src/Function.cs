@@ -118,20 +118,19 @@ namespace TALLEVIO
 
         private static RegistryKey FindUninstallAppKey(Predicate<string> match)
         {
+            // The keys looked at are not closed: on Mono, closing a RegistryKey also closes every
+            // other RegistryKey open on the same key, such as those VersionManagerClass keeps.
             foreach (string uninstallKeyName in uninstallKeyNames)
             {
-                using (RegistryKey uninstallKey = Registry.LocalMachine.OpenSubKey(uninstallKeyName))
+                RegistryKey uninstallKey = Registry.LocalMachine.OpenSubKey(uninstallKeyName);
+                if (uninstallKey == null)
+                    continue;
+                foreach (string appKeyName in uninstallKey.GetSubKeyNames())
                 {
-                    if (uninstallKey == null)
-                        continue;
-                    foreach (string appKeyName in uninstallKey.GetSubKeyNames())
-                    {
-                        RegistryKey appKey = uninstallKey.OpenSubKey(appKeyName);
-                        string displayName = appKey.GetValue("DisplayName") as string;
-                        if (displayName != null && match(displayName))
-                            return appKey;
-                        appKey.Close();
-                    }
+                    RegistryKey appKey = uninstallKey.OpenSubKey(appKeyName);
+                    string displayName = appKey.GetValue("DisplayName") as string;
+                    if (displayName != null && match(displayName))
+                        return appKey;
                 }
             }
             return null;

@@ -2,9 +2,9 @@
 // product version matters, which the uninstall dialog shows.
 using System.Reflection;
 
-[assembly: AssemblyVersion("2.1.0.0")]
-[assembly: AssemblyFileVersion("2.1.0.0")]
-[assembly: AssemblyInformationalVersion("2.1.0")]
+[assembly: AssemblyVersion("2.1.0.4")]
+[assembly: AssemblyFileVersion("2.1.0.4")]
+[assembly: AssemblyInformationalVersion("2.1.0.4")]
 
 static class DataConnection
 {

@@ -12,3 +12,4 @@ for setup in dotnet/NDP48/NDP48 vcredist/vcredist_x86/vcredist_x86 usbdriver/Usb
   cp "$out/msiexec.exe" "$here/server/$setup.exe"
 done
 mcs -nologo -out:"$here/server/dcinst/DataConnection/DataConnection.exe" "$here/DataConnection.cs"
+gcc -shared -fPIC -O2 -Wall -o "$out/libmsi.so" "$here/msi.c"

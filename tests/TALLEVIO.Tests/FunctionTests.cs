@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Microsoft.Win32;
 using Xunit;
 
@@ -7,10 +5,9 @@ namespace TALLEVIO.Tests
 {
     public class FunctionTests
     {
-        static FunctionTests()
+        public FunctionTests()
         {
-            // Mono keeps HKLM in files under MONO_REGISTRY_PATH; each test run gets its own.
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "tallevio-registry-" + Guid.NewGuid().ToString("N")));
+            RunFolder.IsolateRegistry();
         }
 
         private static void AddApp(string uninstallKey, string name, string displayName)
@@ -23,13 +20,13 @@ namespace TALLEVIO.Tests
         public void UninstallKeysAreFoundByDisplayNameInBothViews()
         {
             const string uninstall = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
-            Assert.Null(Function.GetUninstallAppKey("Data Connection", true));
-            AddApp(uninstall, "A", "Data Connection For TS-45");
-            AddApp(@"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall", "B", "Data Connection");
+            Assert.Null(Function.GetUninstallAppKey("Fiber Viewer", true));
+            AddApp(uninstall, "A", "Fiber Viewer For TS-45");
+            AddApp(@"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall", "B", "Fiber Viewer");
             AddApp(uninstall, "C", "Microsoft Visual C++ 2010  x86 Redistributable - 10.0.40219");
 
-            Assert.Equal("Data Connection", Function.GetUninstallAppKey("Data Connection", true).GetValue("DisplayName"));
-            Assert.Equal("Data Connection For TS-45", Function.GetUninstallAppKey("For TS-45", false).GetValue("DisplayName"));
+            Assert.Equal("Fiber Viewer", Function.GetUninstallAppKey("Fiber Viewer", true).GetValue("DisplayName"));
+            Assert.Equal("Fiber Viewer For TS-45", Function.GetUninstallAppKey("For TS-45", false).GetValue("DisplayName"));
             Assert.Null(Function.GetUninstallAppKey("For TS-45", true));
             Assert.NotNull(Function.GetUninstallAppKey2("Microsoft Visual C++ 2010", "Redistributable", "10.0.40219"));
             Assert.Null(Function.GetUninstallAppKey2("Microsoft Visual C++ 2010", "Redistributable", "10.0.30319"));
