@@ -100,7 +100,7 @@ namespace TALLEVIO
       {
         return;
       }
-      string title = Path.GetFileNameWithoutExtension(finfo.pathName);
+      string title = Path.GetFileNameWithoutExtension(finfo.fileName);
       string[] brokenUp = title.Split('_');
       string aim = "";
       for (int i = 0; i < brokenUp.Length - 1; ++i)

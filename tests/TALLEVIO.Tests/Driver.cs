@@ -46,17 +46,26 @@ namespace TALLEVIO.Tests
             return 0;
         }
 
+        /// <summary>Acts on form; an exception ends the run, as it ends the program after a real click.</summary>
         private static void Act(Form form, string action)
         {
             string[] a = action.Split(new[] { '=' }, 2);
             IEnumerable<Control> controls = All(form);
-            switch (a[0])
+            try
             {
-                case "click": ((Button)controls.First(c => c.Name == a[1])).PerformClick(); break;
-                case "button": ((Button)controls.First(c => c is Button && c.Text == a[1])).PerformClick(); break;
-                case "toggle": ((CheckBox)controls.First(c => c.Name == a[1])).Checked ^= true; break;
-                case "select": controls.OfType<ListView>().First().Items[int.Parse(a[1])].Selected = true; break;
-                case "close": form.Close(); break;
+                switch (a[0])
+                {
+                    case "click": ((Button)controls.First(c => c.Name == a[1])).PerformClick(); break;
+                    case "button": ((Button)controls.First(c => c is Button && c.Text == a[1])).PerformClick(); break;
+                    case "toggle": ((CheckBox)controls.First(c => c.Name == a[1])).Checked ^= true; break;
+                    case "select": controls.OfType<ListView>().First().Items[int.Parse(a[1])].Selected = true; break;
+                    case "close": form.Close(); break;
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+                Environment.Exit(1);
             }
         }
 
