@@ -74,6 +74,21 @@ namespace TALLEVIO.Tests
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
+        /// <summary>For a test in its own process: acts on the first window of type T once it is open.</summary>
+        public static void WhenOpen<T>(Action<T> act) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form == null)
+                    return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+        }
+
         /// <summary>One line a window: its type and title, then "name=text" of each control in it.</summary>
         public static string Describe(Form form)
         {

@@ -31,5 +31,12 @@ namespace TALLEVIO.Tests
             Assert.NotNull(Function.GetUninstallAppKey2("Microsoft Visual C++ 2010", "Redistributable", "10.0.40219"));
             Assert.Null(Function.GetUninstallAppKey2("Microsoft Visual C++ 2010", "Redistributable", "10.0.30319"));
         }
+
+        [Fact]
+        public void DecodeSwapsEachPairOfBytesAndLeavesAnOddLastOne()
+        {
+            Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, Shuffle.Decode(new byte[] { 2, 1, 4, 3, 5 }));
+            Assert.Empty(Shuffle.Decode(new byte[0]));
+        }
     }
 }

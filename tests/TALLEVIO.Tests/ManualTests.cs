@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using System.Windows.Forms;
 using Xunit;
 
 namespace TALLEVIO.Tests
@@ -25,16 +23,7 @@ namespace TALLEVIO.Tests
 
         private static Manual.FileInfoT Choose(Action<FormListView> choice)
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                FormListView form = Application.OpenForms.OfType<FormListView>().FirstOrDefault();
-                if (form == null)
-                    return;
-                timer.Stop();
-                choice(form);
-            };
-            timer.Start();
+            Driver.WhenOpen(choice);
             return new FormListView().OpenDialog(Manual.splicer);
         }
 

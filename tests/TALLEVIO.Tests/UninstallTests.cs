@@ -1,6 +1,4 @@
 using System.IO;
-using System.Linq;
-using System.Windows.Forms;
 using Xunit;
 
 namespace TALLEVIO.Tests
@@ -54,17 +52,11 @@ namespace TALLEVIO.Tests
             Settings.Msg.Load("ENG");
             WebFiles.Init();
             string state = null;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            Driver.WhenOpen<FormUninstallation>(form =>
             {
-                Form form = Application.OpenForms.OfType<FormUninstallation>().FirstOrDefault();
-                if (form == null)
-                    return;
-                timer.Stop();
                 state = Driver.Describe(form);
                 form.Close();
-            };
-            timer.Start();
+            });
 
             new FormUninstallation().Run();
 
