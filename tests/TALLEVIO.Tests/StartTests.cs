@@ -22,7 +22,7 @@ namespace TALLEVIO.Tests
                 Assert.Contains("\nbtnDcManual=データ通信ソフトウェア説明書 (PDF)\n", output);
                 Assert.Contains("\nbtnDownloadDataFromWeb=データ通信ソフトウェアのインストール\n", output);
                 Assert.Contains("\nbtnClose=閉じる\n", output);
-                Assert.EndsWith("exit", output.Trim());
+                Assert.Contains("\nexit\n", output);
             }
         }
 
