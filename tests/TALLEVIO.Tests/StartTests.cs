@@ -61,6 +61,7 @@ namespace TALLEVIO.Tests
                 Assert.Equal(7, messages.licenseAgreement.Split(new[] { "\r\n" }, StringSplitOptions.None).Length);
                 Assert.Contains("$0$", messages.failedToDownloadSoftware);
                 Assert.EndsWith("[Ver.", messages.titleSplicerUtilitySoftware);
+                Assert.DoesNotContain("\r\n", messages.formContinueMessage);
             }
         }
 
