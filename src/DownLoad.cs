@@ -95,23 +95,21 @@ namespace TALLEVIO
                     DownloadedData = null;
                 }
 
-
-                if (null != DownloadDone)
-                    DownloadDone(DownloadedData);
-
             }
             catch (Exception)
             {
                 DownloadedData = null;
-                DownloadDone(DownloadedData);
             }
+
+            if (null != DownloadDone)
+                DownloadDone(DownloadedData);
         }
         
 
         void mWebClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
             if (null != DownloadDone)
-                DownloadDone(new byte[0]);
+                DownloadDone((e.Cancelled || e.Error != null) ? null : new byte[0]);
         }
         #endregion
     }

@@ -107,7 +107,7 @@ namespace TALLEVIO
       {
         aim += brokenUp[i] + "_";
       }
-      aim += "*.pdf";
+      aim += (brokenUp.Length > 1) ? "*.pdf" : title + ".pdf";
       string[] fileOfidentical = System.IO.Directory.GetFiles(@finfo.folder, aim);
       if (fileOfidentical.Length > 0)
       {
@@ -218,7 +218,7 @@ namespace TALLEVIO
               var fileVersionInfo = FileVersionInfo.GetVersionInfo(fullName);
               var versionInTargetDirectory = fileVersionInfo.ProductVersion;
 
-              if (versionInTargetDirectory.CompareTo(Application.ProductVersion) <= 0)
+              if (new Version(versionInTargetDirectory).CompareTo(new Version(Application.ProductVersion)) <= 0)
               {
                 Directory.Delete(dstFolder, true);
               }
@@ -380,7 +380,7 @@ namespace TALLEVIO
       if (ui.isChecked)
       {
         var assm = System.Reflection.Assembly.GetExecutingAssembly();
-        if (WebFiles.Version.utility.version.CompareTo(assm.GetName().Version.ToString()) > 0)
+        if (new Version(WebFiles.Version.utility.version).CompareTo(assm.GetName().Version) > 0)
         {
           if (updatingThisSoftwareCanceled == false)
           {
@@ -470,7 +470,7 @@ namespace TALLEVIO
         {
           if (WebFiles.Version.usbInstaller.installedVersion != null)
           {
-            if (WebFiles.Version.usbInstaller.installedVersion.CompareTo(WebFiles.Version.usbInstaller.version) < 0)
+            if (new Version(WebFiles.Version.usbInstaller.installedVersion).CompareTo(new Version(WebFiles.Version.usbInstaller.version)) < 0)
             {
               Function.Uninstall(WebFiles.Version.usbInstaller.uninstallAppKey);
               DownloadAndUnzipToTemporaryFolderAndRun(WebFiles.Version.usbInstaller, ".exe", null, "Downloading USB Driver");

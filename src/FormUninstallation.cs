@@ -84,14 +84,20 @@ namespace TALLEVIO
                 string uninstallString = (string)dataConnectionUninstallAppKey.GetValue("UninstallString");
                 // For MSI installs the version shown comes from the installed executable's product
                 // version, replacing the registry DisplayVersion set just above; the text from the
-                // first '{' on is used as the component code.
+                // first '{' on is the product code, whose install folder Windows Installer reports.
+                // Without that folder or executable the DisplayVersion stays.
                 if (uninstallString.ToLower().IndexOf("msiexec.exe /i") >= 0)
                 {   //UninstallStringが"MsiExec.exe /I{XXXXXXXX-XXXX-XXXX-XXXX-XXXXXXXXXXXX}"の形式
                     string key = uninstallString.Substring(uninstallString.IndexOf("{"));    //"{XXXXXXXX-XXXX-XXXX-XXXX-XXXXXXXXXXXX}"
-                    string folder = GetComponentPathFromComponentCode(key);
-                    string[] files = Directory.GetFiles(folder, "DataConnection*.exe");
-                    FileVersionInfo info = FileVersionInfo.GetVersionInfo(files[0]);
-                    lblVersionDataConnection.Text = "ver." + info.ProductVersion;
+                    uint strSize = 16384;    //Max path length
+                    StringBuilder folder = new StringBuilder((int)strSize);
+                    WinApi.MsiGetProductInfo(key, "InstallLocation", folder, ref strSize);
+                    string[] files = Directory.Exists(folder.ToString()) ? Directory.GetFiles(folder.ToString(), "DataConnection*.exe") : new string[0];
+                    if (files.Length > 0)
+                    {
+                        FileVersionInfo info = FileVersionInfo.GetVersionInfo(files[0]);
+                        lblVersionDataConnection.Text = "ver." + info.ProductVersion;
+                    }
                 }
             }
             else

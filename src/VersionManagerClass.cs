@@ -334,8 +334,7 @@ namespace TALLEVIO
             try
             {
                 XmlNamespaceManager NameSpace = new XmlNamespaceManager(XmlDoc.NameTable);
-                String XmlContents = System.Text.Encoding.ASCII.GetString(obj);
-                XmlDoc.LoadXml(XmlContents);
+                XmlDoc.Load(new System.IO.MemoryStream(obj));
                 NameSpace.AddNamespace("mk", "elnozo");
 
                 XmlNodeList XmlNodes = XmlDoc.SelectNodes("/mk:UpdateInformation/mk:Update", NameSpace);

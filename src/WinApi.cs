@@ -9,8 +9,12 @@ namespace TALLEVIO
         [DllImport("msi.dll", CharSet = CharSet.Unicode)]
         public static extern int MsiGetProductCode(string component, StringBuilder productCode);
 
-        /// <summary>Install folder of the component; returns its install state (3: local).</summary>
+        /// <summary>Key path of the component, a file or a folder; returns its install state (3: local).</summary>
         [DllImport("msi.dll", CharSet = CharSet.Unicode)]
         public static extern int MsiGetComponentPath(string product, string component, StringBuilder path, ref uint size);
+
+        /// <summary>A property of the installed product, such as InstallLocation; 0 when found.</summary>
+        [DllImport("msi.dll", CharSet = CharSet.Unicode)]
+        public static extern int MsiGetProductInfo(string product, string property, StringBuilder value, ref uint size);
     }
 }

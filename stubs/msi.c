@@ -1,24 +1,23 @@
-/* Stand-in for msi.dll of Windows Installer, built to libmsi.so beside TALLEVIO.exe: the two calls
- * that TALLEVIO makes, answered from the products that the Windows Installer stand-in
+/* Stand-in for msi.dll of Windows Installer, built to libmsi.so beside TALLEVIO.exe: the call that
+ * TALLEVIO makes, answered from the products that the Windows Installer stand-in
  * (WindowsInstaller.cs) lists in $MONO_REGISTRY_PATH/WindowsInstaller/{code}, each a file holding the
- * product's install folder. The component that TALLEVIO asks about is the product's own code.
- * Strings are UTF-16, as CharSet.Unicode passes them. */
+ * product's install folder. Strings are UTF-16, as CharSet.Unicode passes them. */
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 
-#define ERROR_UNKNOWN_COMPONENT 1607
-#define INSTALLSTATE_UNKNOWN (-1)
-#define INSTALLSTATE_LOCAL 3
+#define ERROR_MORE_DATA 234
+#define ERROR_UNKNOWN_PRODUCT 1605
+#define ERROR_UNKNOWN_PROPERTY 1608
 
-/* Reads the install folder of the product whose code is component; 0 when it is not installed. */
-static int install_folder(const uint16_t *component, char *folder, size_t size)
+/* Reads the install folder of the product; 0 when it is not installed. */
+static int install_folder(const uint16_t *product, char *folder, size_t size)
 {
     char path[4096];
     const char *store = getenv("MONO_REGISTRY_PATH");
     size_t n = (size_t)snprintf(path, sizeof path, "%s/WindowsInstaller/", store ? store : ".");
-    while (*component && n < sizeof path - 1)
-        path[n++] = (char)*component++;
+    while (*product && n < sizeof path - 1)
+        path[n++] = (char)*product++;
     path[n] = 0;
     FILE *file = fopen(path, "rb");
     if (!file)
@@ -29,35 +28,28 @@ static int install_folder(const uint16_t *component, char *folder, size_t size)
     return 1;
 }
 
-int MsiGetProductCodeW(const uint16_t *component, uint16_t *product)
+/* The one property kept: InstallLocation. */
+int MsiGetProductInfoW(const uint16_t *product, const uint16_t *property, uint16_t *value, uint32_t *size)
 {
+    static const char name[] = "InstallLocation";
     char folder[4096];
-    if (!install_folder(component, folder, sizeof folder))
-        return ERROR_UNKNOWN_COMPONENT;
-    int i = 0;
-    for (; component[i] && i < 38; i++)
-        product[i] = component[i];
-    product[i] = 0;
-    return 0;
-}
-
-int MsiGetComponentPathW(const uint16_t *product, const uint16_t *component, uint16_t *path, uint32_t *size)
-{
-    char folder[4096];
-    (void)product;
-    if (!install_folder(component, folder, sizeof folder))
-        return INSTALLSTATE_UNKNOWN;
+    for (int i = 0; name[i] || property[i]; i++)
+        if (property[i] != (uint16_t)name[i])
+            return ERROR_UNKNOWN_PROPERTY;
+    if (!install_folder(product, folder, sizeof folder))
+        return ERROR_UNKNOWN_PRODUCT;
     /* UTF-8 to UTF-16, for the characters of the basic plane */
     uint32_t n = 0;
-    for (const unsigned char *c = (const unsigned char *)folder; *c && n + 1 < *size; n++) {
+    const unsigned char *c = (const unsigned char *)folder;
+    for (; *c && n + 1 < *size; n++) {
         if (*c < 0x80)
-            path[n] = *c++;
+            value[n] = *c++;
         else if (*c < 0xE0)
-            path[n] = (uint16_t)(((c[0] & 0x1F) << 6) | (c[1] & 0x3F)), c += 2;
+            value[n] = (uint16_t)(((c[0] & 0x1F) << 6) | (c[1] & 0x3F)), c += 2;
         else
-            path[n] = (uint16_t)(((c[0] & 0x0F) << 12) | ((c[1] & 0x3F) << 6) | (c[2] & 0x3F)), c += 3;
+            value[n] = (uint16_t)(((c[0] & 0x0F) << 12) | ((c[1] & 0x3F) << 6) | (c[2] & 0x3F)), c += 3;
     }
-    path[n] = 0;
+    value[n] = 0;
     *size = n;
-    return INSTALLSTATE_LOCAL;
+    return *c ? ERROR_MORE_DATA : 0;
 }

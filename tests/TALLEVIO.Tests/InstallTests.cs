@@ -71,6 +71,25 @@ namespace TALLEVIO.Tests
         }
 
         [Fact]
+        public void InstalledUsbDriverOlderThanTheServersIsReplaced()
+        {
+            using (var run = new RunFolder())
+            {
+                RunFolder.CopyFolder(Path.Combine(RunFolder.Stubs, "server"), run.In("server"));
+                string information = run.In("server/UpdateInformation.xml");
+                File.WriteAllText(information, File.ReadAllText(information).Replace("<version>1.3.0</version>", "<version>1.10.0</version>"));
+                using (var newerServer = new UpdateServer(run.In("server")))
+                {
+                    run.Install("ENG", newerServer.RootUrl);
+                    run.Mono(Path.Combine(RunFolder.Stubs, "server/usbdriver/UsbDriver/UsbDriverSetup.exe"));
+                    run.Drive(notUpdating, install, "FormLicenseAgreement||click=btnAccept", "MessageBoxForm|finished|button=OK", "FormFirmwareUpdate|Uninstall|click=btnClose");
+
+                    Assert.Contains("/usbdriver/UsbDriver.zip", newerServer.Log);
+                }
+            }
+        }
+
+        [Fact]
         public void DotNetAndVcRedistAlreadyInstalledAreNotDownloaded()
         {
             using (var run = new RunFolder())

@@ -35,6 +35,18 @@ namespace TALLEVIO.Tests
         }
 
         [Fact]
+        public void DataConnectionThatWindowsInstallerDoesNotKnowShowsItsRegisteredVersion()
+        {
+            using (RunFolder run = InstalledRun())
+            {
+                File.Delete(run.In("registry/WindowsInstaller/{6A3C2E1B-45D0-4F7A-9B21-0C5D8E7F4A10}"));
+                string output = run.Drive(openDialog, "FormUninstallation||click=btnExit", "FormFirmwareUpdate|Uninstall Data Connection|click=btnClose");
+
+                Assert.Contains("\nlblVersionDataConnection=ver.2.1.0\n", output);
+            }
+        }
+
+        [Fact]
         public void UntickedUsbDriverStaysInstalled()
         {
             using (RunFolder run = InstalledRun())

@@ -24,7 +24,7 @@ namespace TALLEVIO.Tests
         private void Receive(string xml)
         {
             typeof(VersionManagerClass).GetMethod("DownloadXml_DownloadDone", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(versionManager, new object[] { xml == null ? null : Encoding.ASCII.GetBytes(xml) });
+                .Invoke(versionManager, new object[] { xml == null ? null : Encoding.UTF8.GetBytes(xml) });
         }
 
         [Fact]
@@ -43,6 +43,11 @@ namespace TALLEVIO.Tests
             Settings.Item.language = "JPN";
             Receive(xml);
             Assert.Equal("8.0.0.0", versionManager.utility.version);
+
+            // A file saved as UTF-8 with its byte-order mark, with text beyond ASCII.
+            Receive("\uFEFF<UpdateInformation xmlns=\"elnozo\"><Update model=\"UTILITY_XX_XX_XX\" date=\"2026-01-01\">" +
+                "<version>1.2.0.0</version><information>更新のお知らせ</information></Update></UpdateInformation>");
+            Assert.Equal("更新のお知らせ", versionManager.utility.notice);
         }
 
         [Fact]
