@@ -443,7 +443,7 @@ namespace TALLEVIO
 
           if (uinfo.vcredistVer != null)
           {
-            var appKey = Function.GetUninstallAppKey2("Microsoft Visual C++ 2010", "Redistributable", uinfo.vcredistVer);
+            var appKey = Function.GetUninstallAppKey("Microsoft Visual C++ 2010", "Redistributable", uinfo.vcredistVer);
             if (appKey == null)
             {
               var vcLib = new VersionManagerClass.StInstallationPackageInfo();

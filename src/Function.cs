@@ -19,14 +19,14 @@ namespace TALLEVIO
 
         #region String
         /// <summary>The text before the first '\0', all of it when there is none.</summary>
-        public static string TrimNullA(string s)
+        public static string TextBeforeNull(string s)
         {
             int p = s.IndexOf('\0');
             return (p >= 0) ? s.Substring(0, p) : s;
         }
 
         /// <summary>The text with every '\0' removed.</summary>
-        public static string TrimNullB(string s)
+        public static string RemoveNulls(string s)
         {
             return s.Replace("\0", "");
         }
@@ -111,7 +111,7 @@ namespace TALLEVIO
         }
 
         /// <summary>The first Uninstall key whose DisplayName contains all three texts.</summary>
-        public static RegistryKey GetUninstallAppKey2(string name1, string name2, string version)
+        public static RegistryKey GetUninstallAppKey(string name1, string name2, string version)
         {
             return FindUninstallAppKey(displayName => displayName.Contains(name1) && displayName.Contains(name2) && displayName.Contains(version));
         }

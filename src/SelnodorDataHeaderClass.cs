@@ -54,8 +54,8 @@ namespace TALLEVIO
 
             // Both properties come from the same 16-byte text; null data leaves them derived from
             // an empty string.
-            this.Version = Function.TrimNullA(s);
-            this.VersionFull = Function.TrimNullB(s);
+            this.Version = Function.TextBeforeNull(s);
+            this.VersionFull = Function.RemoveNulls(s);
         }
         public void GetPropertiesInData(byte[] data)
         {

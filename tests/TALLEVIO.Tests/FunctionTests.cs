@@ -28,8 +28,8 @@ namespace TALLEVIO.Tests
             Assert.Equal("Fiber Viewer", Function.GetUninstallAppKey("Fiber Viewer", true).GetValue("DisplayName"));
             Assert.Equal("Fiber Viewer For TS-45", Function.GetUninstallAppKey("For TS-45", false).GetValue("DisplayName"));
             Assert.Null(Function.GetUninstallAppKey("For TS-45", true));
-            Assert.NotNull(Function.GetUninstallAppKey2("Microsoft Visual C++ 2010", "Redistributable", "10.0.40219"));
-            Assert.Null(Function.GetUninstallAppKey2("Microsoft Visual C++ 2010", "Redistributable", "10.0.30319"));
+            Assert.NotNull(Function.GetUninstallAppKey("Microsoft Visual C++ 2010", "Redistributable", "10.0.40219"));
+            Assert.Null(Function.GetUninstallAppKey("Microsoft Visual C++ 2010", "Redistributable", "10.0.30319"));
         }
 
         [Fact]
