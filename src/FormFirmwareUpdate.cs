@@ -108,11 +108,11 @@ namespace TALLEVIO
         aim += brokenUp[i] + "_";
       }
       aim += (brokenUp.Length > 1) ? "*.pdf" : title + ".pdf";
-      string[] fileOfidentical = System.IO.Directory.GetFiles(@finfo.folder, aim);
-      if (fileOfidentical.Length > 0)
+      string[] filesOfSameTitle = System.IO.Directory.GetFiles(@finfo.folder, aim);
+      if (filesOfSameTitle.Length > 0)
       {
-        Array.Sort(fileOfidentical);
-        Process.Start(fileOfidentical[fileOfidentical.Length - 1]);
+        Array.Sort(filesOfSameTitle);
+        Process.Start(filesOfSameTitle[filesOfSameTitle.Length - 1]);
       }
     }
 
@@ -354,18 +354,18 @@ namespace TALLEVIO
         var directory = Path.GetDirectoryName(unzipPath);
         var files = Directory.GetFiles(directory);
         var fileToLoad = Array.Find(files, n => Path.GetExtension(n).ToLower() == extension);
-        var running = false;
+        var failed = false;
         if (fileToLoad != null)
         {
           var process = System.Diagnostics.Process.GetCurrentProcess();
           if (Function.RunProcess(fileToLoad, directory, arguments, true))
           {
-            running = true; //Execute start handler
+            failed = true; //Execute start handler
           }
         }
         Directory.Delete(directory, true);
 
-        return running;
+        return failed;
       }
       else
       {

@@ -88,10 +88,10 @@ namespace TALLEVIO
                 // Without that folder or executable the DisplayVersion stays.
                 if (uninstallString.ToLower().IndexOf("msiexec.exe /i") >= 0)
                 {   //UninstallStringが"MsiExec.exe /I{XXXXXXXX-XXXX-XXXX-XXXX-XXXXXXXXXXXX}"の形式
-                    string key = uninstallString.Substring(uninstallString.IndexOf("{"));    //"{XXXXXXXX-XXXX-XXXX-XXXX-XXXXXXXXXXXX}"
+                    string productCode = uninstallString.Substring(uninstallString.IndexOf("{"));    //"{XXXXXXXX-XXXX-XXXX-XXXX-XXXXXXXXXXXX}"
                     uint strSize = 16384;    //Max path length
                     StringBuilder folder = new StringBuilder((int)strSize);
-                    WinApi.MsiGetProductInfo(key, "InstallLocation", folder, ref strSize);
+                    WinApi.MsiGetProductInfo(productCode, "InstallLocation", folder, ref strSize);
                     string[] files = Directory.Exists(folder.ToString()) ? Directory.GetFiles(folder.ToString(), "DataConnection*.exe") : new string[0];
                     if (files.Length > 0)
                     {

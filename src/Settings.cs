@@ -273,7 +273,7 @@ namespace TALLEVIO
 
             static public bool IsJapanese { get { return (Language.Caption == "JPN"); } }
             static public string Caption { get { return languageCaption_; } }
-            static public void Set(string _capion) { languageCaption_ = _capion; }
+            static public void Set(string _caption) { languageCaption_ = _caption; }
         }
 
         public class MessageListClass

@@ -62,7 +62,7 @@ namespace TALLEVIO
                 return                               Settings.Item.GetRootUrl() + directory + "/" + fileName;
             }
 
-            public bool                         PerseXML(XmlNode node, XmlNamespaceManager nameSpaceManager)
+            public bool                         ParseXML(XmlNode node, XmlNamespaceManager nameSpaceManager)
             {
                 var                    nodeDate                              = node.SelectSingleNode("@date", nameSpaceManager);
                 if (null != nodeDate)
@@ -372,7 +372,7 @@ namespace TALLEVIO
                             (nodeValues[3] == reqLanguage || nodeValues[3] == "XX"))
                         {
                             StInstallationPackageInfo               newUtilityInfo  = new StInstallationPackageInfo();
-                            newUtilityInfo.PerseXML(Node, NameSpace);
+                            newUtilityInfo.ParseXML(Node, NameSpace);
 
                             newUtilityInfo.rawFileImage                            = null;
                             newUtilityInfo.isChecked                                       = true;
@@ -394,7 +394,7 @@ namespace TALLEVIO
                         {
                             StInstallationPackageInfo               newDataconnInfo                 = new StInstallationPackageInfo();
                             
-                            newDataconnInfo.PerseXML(Node, NameSpace);
+                            newDataconnInfo.ParseXML(Node, NameSpace);
 
                             newDataconnInfo.rawFileImage            = null;
                             newDataconnInfo.isChecked               = true;
@@ -417,7 +417,7 @@ namespace TALLEVIO
                             )
                         {
                             StInstallationPackageInfo               newUsbdriverInfo                = new StInstallationPackageInfo();
-                            newUsbdriverInfo.PerseXML(Node, NameSpace);
+                            newUsbdriverInfo.ParseXML(Node, NameSpace);
                             newUsbdriverInfo.rawFileImage           = null;
                             newUsbdriverInfo.isChecked              = true;
                             newUsbdriverInfo.uninstallAppKey        = usbInstaller_.uninstallAppKey;   //< save
