@@ -88,7 +88,7 @@ namespace TALLEVIO
             {
                 if (e.Cancelled == false)
                 {
-                    DownloadedData = (byte[])e.Result;
+                    DownloadedData = e.Result;
                 }
                 else
                 {

@@ -85,8 +85,7 @@ namespace TALLEVIO
       btnClose.Text = Settings.Msg.buttonTitleD;
       lblFor.Text = Settings.Item.titleOfApplication == "" ? "" : Settings.Msg.forModelNameHead + Settings.Item.titleOfApplication + Settings.Msg.forModelNameTail;
 
-      var a = Assembly.GetExecutingAssembly();
-      this.Text = Settings.Msg.titleSplicerUtilitySoftware + a.GetName().Version + "]"; //Since too long, removed space.
+      this.Text = Settings.Msg.titleSplicerUtilitySoftware + Assembly.GetExecutingAssembly().GetName().Version + "]"; //Since too long, removed space.
 
 
       TopMost = true;
@@ -108,7 +107,7 @@ namespace TALLEVIO
         aim += brokenUp[i] + "_";
       }
       aim += (brokenUp.Length > 1) ? "*.pdf" : title + ".pdf";
-      string[] filesOfSameTitle = System.IO.Directory.GetFiles(@finfo.folder, aim);
+      string[] filesOfSameTitle = System.IO.Directory.GetFiles(finfo.folder, aim);
       if (filesOfSameTitle.Length > 0)
       {
         Array.Sort(filesOfSameTitle);
@@ -357,7 +356,6 @@ namespace TALLEVIO
         var failed = false;
         if (fileToLoad != null)
         {
-          var process = System.Diagnostics.Process.GetCurrentProcess();
           if (Function.RunProcess(fileToLoad, directory, arguments, true))
           {
             failed = true; //Execute start handler
@@ -379,8 +377,7 @@ namespace TALLEVIO
 
       if (ui.isChecked)
       {
-        var assm = System.Reflection.Assembly.GetExecutingAssembly();
-        if (new Version(WebFiles.Version.utility.version).CompareTo(assm.GetName().Version) > 0)
+        if (new Version(WebFiles.Version.utility.version).CompareTo(Assembly.GetExecutingAssembly().GetName().Version) > 0)
         {
           if (updatingThisSoftwareCanceled == false)
           {

@@ -28,8 +28,7 @@ namespace TALLEVIO
                 byte[] arr = new MemoryStream(data, position, 4).ToArray();
                 // Big-endian: first byte is most significant; bytes 00 00 01 02 give 1*256 + 2 =
                 // 258.
-                uint num1 = (uint)arr[0] * 16777216U + (uint)arr[1] * 65536U + (uint)arr[2] * 256U + (uint)arr[3];
-                return num1;
+                return arr[0] * 16777216U + arr[1] * 65536U + arr[2] * 256U + arr[3];
             }
             else
             {
