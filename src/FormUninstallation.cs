@@ -43,22 +43,6 @@ namespace TALLEVIO
             Close();
         }
 
-        /// <summary>
-        /// Returns null when the product code cannot be found, an empty string when the component
-        /// path lookup returns no positive state, and otherwise the path trimmed to the length the
-        /// call reports back.
-        /// </summary>
-        private string GetComponentPathFromComponentCode(string key)
-        {
-            StringBuilder productCode = new StringBuilder(64);
-            if (WinApi.MsiGetProductCode(key, productCode) != 0) return null;
-            uint strSize = 16384;    //Max path length
-            StringBuilder sbPath = new StringBuilder((int)strSize);
-            if (WinApi.MsiGetComponentPath(productCode.ToString(), key, sbPath, ref strSize) > 0)
-                return sbPath.ToString(0, (int)strSize);
-            return "";
-        }
-
         public void Run()
         {
             // Both keys are read here, before the labels are filled; a null key means that item is
